@@ -24,8 +24,6 @@ namespace MvcAvecTests.Controllers
         [HttpPost]
         public ActionResult Ajouter(int id, int nb)
         {
-            System.Web.HttpContext.Current.Cache["bb"] = 123;
-            this.HttpContext.Cache["aa"] = 12;
 
             Article artStock = Article.Stock[id];
 

@@ -1,0 +1,1 @@
+<%@ Application Inherits="MvcAvecTests.MvcApplication" Language="C#" %>

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using WebApplication1.Models;
-using WebApplication1.Repositories;
+using ArticleCommerceRepository = WebApplication1.Repositories.ArticleCommerceRepository;
 
 namespace WebApplication1.Controllers {
 

@@ -1,0 +1,4 @@
+-- Tâches à faire.
+CREATE TABLE Taches (Id TEXT PRIMARY KEY, Nom TEXT, Echeance DATETIME NOT NULL, NbParticipants INTEGER NOT NULL);
+INSERT INTO Taches VALUES ('5e1a0000-0000-4000-8000-000000000001', 'Préparer le cours', '2026-12-20 10:00:00', 1),
+  ('5e1a0000-0000-4000-8000-000000000002', 'Corriger les copies', '2026-12-22 14:00:00', 2);

@@ -1,0 +1,9 @@
+-- Petites annonces et leurs rédacteurs.
+CREATE TABLE Redacteurs (Id TEXT PRIMARY KEY, Nom TEXT NOT NULL);
+CREATE TABLE Annonces (Id TEXT PRIMARY KEY, Titre TEXT NOT NULL, Texte TEXT,
+  RedacteurId TEXT NOT NULL REFERENCES Redacteurs);
+INSERT INTO Redacteurs VALUES ('7ed00000-0000-4000-8000-000000000001', 'Alice'), ('7ed00000-0000-4000-8000-000000000002', 'Bruno');
+INSERT INTO Annonces VALUES
+  ('a0000000-0000-4000-8000-000000000001', 'Vends vélo', 'Vélo de course, bon état', '7ed00000-0000-4000-8000-000000000001'),
+  ('a0000000-0000-4000-8000-000000000002', 'Cherche colocation', 'Deux pièces près du centre', '7ed00000-0000-4000-8000-000000000002'),
+  ('a0000000-0000-4000-8000-000000000003', 'Donne chaton', 'Contre bons soins', '7ed00000-0000-4000-8000-000000000001');

@@ -43,7 +43,7 @@ namespace WebApplication1.Controllers
                 return BadRequest(ModelState);
 
             if (id != product.ProductID)
-                return BadRequest(ModelState);
+                return BadRequest();
 
             DC.Entry(product).State = System.Data.Entity.EntityState.Modified;
 

@@ -71,7 +71,8 @@ namespace Microsoft.Owin.Security
             if (forms != null)
                 context.User = new ClaimsPrincipal(new ClaimsIdentity(new[] {
                     new Claim(ClaimTypes.Name, forms.Ticket.Name),
-                    new Claim(ClaimTypes.NameIdentifier, forms.Ticket.UserData) }, "Forms"));
+                    new Claim(ClaimTypes.NameIdentifier, forms.Ticket.UserData),
+                    new Claim("http://schemas.microsoft.com/accesscontrolservice/2010/07/claims/identityprovider", "ASP.NET Identity") }, "Forms"));
         }
 
         public void Dispose() { }

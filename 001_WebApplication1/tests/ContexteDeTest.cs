@@ -42,6 +42,7 @@ namespace WebApplication1.Tests
         public static T Preparer<T>(T controleur, string formulaire = "", string methode = "POST", HttpContext session = null) where T : Controller
         {
             var requete = new HttpRequest(string.Empty, "http://localhost/", string.Empty);
+            typeof(HttpRequest).GetField("http_method", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(requete, methode);
             var ctx = new HttpContext(requete, new HttpResponse(new StringWriter()));
             var form = requete.Form;
             typeof(System.Collections.Specialized.NameObjectCollectionBase).GetProperty("IsReadOnly",

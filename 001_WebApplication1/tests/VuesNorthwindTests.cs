@@ -17,11 +17,10 @@ namespace WebApplication1.Tests
     {
         const string IdDemo = "1d000000-0000-4000-8000-000000000002";
 
-        /// <summary>Requête POST (Preparer ne pose pas la méthode) d'un utilisateur connecté.</summary>
+        /// <summary>Requête POST d'un utilisateur connecté.</summary>
         static T Poster<T>(T c, string nom = null, string id = null) where T : Controller
         {
             ContexteDeTest.Preparer(c);
-            typeof(HttpRequest).GetField("http_method", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(HttpContext.Current.Request, "POST");
             if (nom != null)
                 HttpContext.Current.User = new ClaimsPrincipal(new ClaimsIdentity(new[] {
                     new Claim(ClaimTypes.Name, nom), new Claim(ClaimTypes.NameIdentifier, id ?? "") }, "Forms"));

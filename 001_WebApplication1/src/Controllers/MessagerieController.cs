@@ -24,7 +24,7 @@ namespace WebApplication1.Controllers
         {
             lock (Messagerie.Messageries) {
                 if (Messagerie.Messageries.ContainsKey(pseudo)) {
-                    return View("Login", "Ce pseudo est déjà utilisé");
+                    return View("Login", (object)"Ce pseudo est déjà utilisé");
                 }
                 Messagerie.UtilisateurCourant = pseudo;
                 Messagerie.Messageries.Add(pseudo, new List<Message>{new Message("SYSTÈME", "Bienvenue sur la messagerie")});

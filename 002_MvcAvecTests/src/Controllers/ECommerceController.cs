@@ -24,7 +24,6 @@ namespace MvcAvecTests.Controllers
         [HttpPost]
         public ActionResult Ajouter(int id, int nb)
         {
-
             Article artStock = Article.Stock[id];
 
             if (Article.Caddie.TryGetValue(id, out var artCaddie))

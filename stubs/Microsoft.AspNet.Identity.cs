@@ -69,7 +69,6 @@ namespace Microsoft.AspNet.Identity.EntityFramework
     {
         public string Id { get; set; } = Guid.NewGuid().ToString();
         public string UserName { get; set; }
-        public string Email { get; set; }
         public virtual ICollection<IdentityUserRole> Roles { get; set; } = new List<IdentityUserRole>();
     }
 

@@ -21,7 +21,6 @@ namespace Microsoft.Owin
     public interface IOwinContext
     {
         T Get<T>(string key);
-        IOwinContext Set<T>(string key, T value);
     }
 
     public class OwinContext : IOwinContext, IDisposable
@@ -37,14 +36,6 @@ namespace Microsoft.Owin
                 Valeurs[key] = valeur = ((Func<IOwinContext, object>)fabrique)(this);
             return (T)valeur;
         }
-
-        public IOwinContext Set<T>(string key, T value)
-        {
-            Valeurs[key] = value;
-            return this;
-        }
-
-        internal IEnumerable<object> Objets { get { return Valeurs.Values; } }
 
         public void Dispose()
         {

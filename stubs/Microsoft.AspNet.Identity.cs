@@ -3,6 +3,7 @@
 // AspNetUserRoles de la base d'identité.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Data.Entity;
 using System.Linq;
 using System.Security.Claims;
@@ -78,6 +79,7 @@ namespace Microsoft.AspNet.Identity.EntityFramework
         public IdentityRole(string roleName) { Name = roleName; }
 
         public string Id { get; set; } = Guid.NewGuid().ToString();
+        [Required]
         public string Name { get; set; }
         public virtual ICollection<IdentityUserRole> Users { get; set; } = new List<IdentityUserRole>();
     }
@@ -94,7 +96,6 @@ namespace Microsoft.AspNet.Identity.EntityFramework
             modelBuilder.Entity<TUser>().ToTable("AspNetUsers").HasMany(u => u.Roles).WithRequired().HasForeignKey(r => r.UserId);
             modelBuilder.Entity<IdentityRole>().ToTable("AspNetRoles").HasMany(r => r.Users).WithRequired().HasForeignKey(r => r.RoleId);
             modelBuilder.Entity<IdentityUserRole>().ToTable("AspNetUserRoles").HasKey(r => new { r.UserId, r.RoleId });
-            modelBuilder.Entity<IdentityRole>().Property(r => r.Name).IsRequired();
         }
     }
 

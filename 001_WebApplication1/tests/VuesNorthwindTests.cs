@@ -109,11 +109,13 @@ namespace WebApplication1.Tests
         {
             Poster(new ExempleGestionUtilisateursController()).CreerRole("Comptable");
             Poster(new ExempleGestionUtilisateursController()).CreerRole("Comptable");
+            Poster(new ExempleGestionUtilisateursController()).CreerRole("");
             Poster(new ExempleGestionUtilisateursController()).DonnerLeRoleALUtilisateur("Comptable", IdDemo);
             var c = Poster(new ExempleGestionUtilisateursController(), "admin@site.example", "1d000000-0000-4000-8000-000000000001");
             Assert.AreEqual("admin@site.example", ((ApplicationUser)((ViewResult)c.Index()).Model).UserName);
             var roles = (Dictionary<string, IdentityRole>)c.ViewBag.Roles;
             Assert.AreEqual(IdDemo, roles.Values.Single(r => r.Name == "Comptable").Users.Single().UserId);
+            Assert.IsFalse(roles.Values.Any(r => r.Name == ""));
             Poster(new ExempleGestionUtilisateursController()).EnleverLeRoleALUtilisateur("Comptable", IdDemo);
             using (var db = new ApplicationDbContext())
                 Assert.IsFalse(db.Roles.Single(r => r.Name == "Comptable").Users.Any());

@@ -56,6 +56,8 @@ namespace WebApplication1.Tests
             Assert.AreEqual("01 23 45 67 12", Resultats(c.Index("ok", new Personne { Prenom = "Emma" }, null, null, null)).Single().Telephone);
             c.Valider(new Personne { Prenom = "Emma" }, "nom_asc", 0, IdEmma, "09 00 00 00 00");
             Assert.AreEqual("09 00 00 00 00", Resultats(c.Index("ok", new Personne { Prenom = "Emma" }, null, null, null)).Single().Telephone);
+            var valider = typeof(ExerciceAnnuaireController).GetMethod("Valider");
+            Assert.IsTrue(valider.IsDefined(typeof(HttpPostAttribute), true) && valider.IsDefined(typeof(ValidateAntiForgeryTokenAttribute), true));
         }
 
         /// <summary>
@@ -91,6 +93,8 @@ namespace WebApplication1.Tests
             }
             using (var c = new ExempleAFaireEFCodeFirstController())
                 Assert.AreEqual(n, ((IEnumerable<Tache>)((ViewResult)c.Supprimer(t.Id)).Model).Count());
+            using (var c = new ExempleAFaireEFCodeFirstController())
+                Assert.AreEqual(n, ((IEnumerable<Tache>)((ViewResult)c.Supprimer(t.Id)).Model).Count());
         }
 
         [TestMethod]
@@ -103,6 +107,8 @@ namespace WebApplication1.Tests
                 n = ((List<Tache>)((ViewResult)await c.Ajouter(" ")).Model).Count;
                 t = ((List<Tache>)((ViewResult)await c.Ajouter("Tâche async")).Model).Single(x => x.Nom == "Tâche async");
             }
+            using (var c = new ExempleAsyncEFController())
+                Assert.AreEqual(n, ((List<Tache>)((ViewResult)await c.Supprimer(t.Id)).Model).Count);
             using (var c = new ExempleAsyncEFController())
                 Assert.AreEqual(n, ((List<Tache>)((ViewResult)await c.Supprimer(t.Id)).Model).Count);
         }

@@ -60,6 +60,7 @@ namespace WebApplication1.Tests
             StringAssert.Contains(html.AllValidationMessagesFor(m => m.Id).ToString(), "Erreur 1" + Environment.NewLine + "Erreur 2");
             StringAssert.Contains(html.AllValidationMessagesToolTipFor(m => m.Id).ToString(), "title=\"Erreur 1");
             Assert.AreEqual("", html.AllValidationMessagesToolTipFor(m => m.Nom).ToString());
+            StringAssert.Contains(html.AllValidationMessagesToolTipFor(m => m.Id, new { data_info = "x" }).ToString(), "data-info=\"x\"");
         }
 
         [TestMethod]

@@ -16,6 +16,7 @@ namespace WebApplication1.Tests
     public class VuesNorthwindTests
     {
         const string IdDemo = "1d000000-0000-4000-8000-000000000002";
+        const string Disparu = "Le produit N°999 n'existe plus.";
 
         /// <summary>Requête POST d'un utilisateur connecté.</summary>
         static T Poster<T>(T c, string nom = null, string id = null) where T : Controller
@@ -53,6 +54,8 @@ namespace WebApplication1.Tests
                 Noms(c.Index("prix_desc", " Ch ")));
             c.Supprimer(new Product { ProductID = 1, UnitPrice = 18 }, "nom_asc", null);
             StringAssert.StartsWith(c.ViewBag.Message, "Le prix du produit 'Chai' a changé");
+            c.Supprimer(new Product { ProductID = 999 }, "nom_asc", null);
+            StringAssert.StartsWith(c.ViewBag.Message, Disparu);
         }
 
         [TestMethod]
@@ -66,6 +69,10 @@ namespace WebApplication1.Tests
             Assert.AreEqual("Guaraná Fantástica", Noms(a.Index())[0]);
             a.Supprimer(new Product { ProductID = 2, UnitPrice = 19 });
             StringAssert.StartsWith(a.ViewBag.Message, "Le prix du produit 'Chang' a changé");
+            t.Supprimer(new Product { ProductID = 999 }, "prix_desc");
+            StringAssert.StartsWith(t.ViewBag.Message, Disparu);
+            a.Supprimer(new Product { ProductID = 999 });
+            StringAssert.StartsWith(a.ViewBag.Message, Disparu);
         }
 
         [TestMethod]
@@ -77,6 +84,8 @@ namespace WebApplication1.Tests
             c = Poster(new ExemplePaginationController());
             c.Index("prix_asc", " a", 1);
             Assert.AreEqual(" En cache !", c.ViewBag.Message);
+            c.Supprimer(new Product { ProductID = 999 }, "nom_asc", 0, null);
+            StringAssert.StartsWith(c.ViewBag.Message, Disparu);
         }
 
         [TestMethod]

@@ -33,6 +33,7 @@ namespace WebApplication1.Controllers
         public ActionResult DeleteConfirmed(Guid id)
         {
             Annonce annonce = db.Annonces.Find(id);
+            if (annonce == null) return HttpNotFound();
             db.Annonces.Remove(annonce);
             db.SaveChanges();
             return RedirectToAction("Index");

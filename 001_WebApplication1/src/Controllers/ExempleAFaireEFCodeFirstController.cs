@@ -38,7 +38,14 @@ namespace WebApplication1.Controllers
             // A stub with only the key is marked Deleted, so one DELETE is issued with no prior
             // SELECT.
             DC.Entry(new Tache { Id = id.Value }).State = EntityState.Deleted;
-            DC.SaveChanges();
+            try
+            {
+                DC.SaveChanges();
+            }
+            catch (System.Data.Entity.Infrastructure.DbUpdateConcurrencyException)
+            {
+                // The row was already deleted, e.g. by a double submit: the list is shown as it is.
+            }
 
             return Index();
         }

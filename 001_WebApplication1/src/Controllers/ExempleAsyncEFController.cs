@@ -47,7 +47,14 @@ namespace WebApplication1.Controllers
             // Deletes by key without loading the row first: a stub entity carrying only the Id is
             // marked Deleted.
             DC.Entry(new Tache { Id = id.Value }).State = EntityState.Deleted;
-            await DC.SaveChangesAsync();
+            try
+            {
+                await DC.SaveChangesAsync();
+            }
+            catch (System.Data.Entity.Infrastructure.DbUpdateConcurrencyException)
+            {
+                // The row was already deleted, e.g. by a double submit: the list is shown as it is.
+            }
 
             return await Index();
         }

@@ -46,7 +46,10 @@ namespace WebApplication1.Controllers
             {
                 var entree = ex.Entries.Single();
                 var entreeBD = entree.GetDatabaseValues();
-                ViewBag.Message = String.Format("Le prix du produit '{0}' a changé ({1} => {2}). Suppression abandonnée.", entreeBD["ProductName"], victime.UnitPrice, entreeBD["UnitPrice"] );
+                if (entreeBD == null)
+                    ViewBag.Message = String.Format("Le produit N°{0} n'existe plus. Suppression abandonnée.", victime.ProductID);
+                else
+                    ViewBag.Message = String.Format("Le prix du produit '{0}' a changé ({1} => {2}). Suppression abandonnée.", entreeBD["ProductName"], victime.UnitPrice, entreeBD["UnitPrice"] );
                 DC.Entry(victime).State = EntityState.Unchanged;
                 return Index();
             }

@@ -77,8 +77,11 @@ namespace WebApplication1.Controllers
             {
                 var ligne = ex.Entries.Single();
                 var properties = ligne.GetDatabaseValues();
-                ViewBag.Message = String.Format("Le prix du produit '{0}' a changé ({1} => {2}). Suppression abandonnée.",
-                    properties["ProductName"], victime.UnitPrice, properties["UnitPrice"]);
+                if (properties == null)
+                    ViewBag.Message = String.Format("Le produit N°{0} n'existe plus. Suppression abandonnée.", victime.ProductID);
+                else
+                    ViewBag.Message = String.Format("Le prix du produit '{0}' a changé ({1} => {2}). Suppression abandonnée.",
+                        properties["ProductName"], victime.UnitPrice, properties["UnitPrice"]);
                 DC.Entry(victime).State = System.Data.Entity.EntityState.Detached;
                 return Index(tri, filtre);
             }

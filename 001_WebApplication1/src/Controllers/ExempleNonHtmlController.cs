@@ -43,7 +43,7 @@ namespace WebApplication1.Controllers {
     /// <param name="texte">Texte à tracer.</param>
     public ActionResult Tracer(string fonte, string texte) {
 
-      Font font = new Font(FontFamily.Families.First(ff=>ff.Name==fonte), 48, FontStyle.Regular);
+      Font font = new Font(FontFamily.Families.FirstOrDefault(ff=>ff.Name==fonte) ?? FontFamily.GenericSansSerif, 48, FontStyle.Regular);
 
       // On mesure combien d'espace est nécessaire pour imprimer notre texte. On ajoutera 10 pixels d'épaisseur
       // autour du texte quel qu'il soit, donc 20 pixels de plus en largeur et en hauteur.
@@ -60,6 +60,7 @@ namespace WebApplication1.Controllers {
           g.FillRectangle(Brushes.Transparent, 0, 0, bmp.Width, bmp.Height);
           g.DrawString(texte, font, Brushes.Red, 10, 10);
         }
+        font.Dispose();
 
 
         // On passe par un stream pour pouvoir renvoyer l'image avec la méthode File du Controller.

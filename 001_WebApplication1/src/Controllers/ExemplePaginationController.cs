@@ -91,7 +91,10 @@ namespace WebApplication1.Controllers
             {
                 var entry = ex.Entries.Single();
                 var databaseValues = entry.GetDatabaseValues();
-                ViewBag.Message = $"Le prix du produit '{databaseValues["ProductName"]}' a changé ({victime.UnitPrice} => {databaseValues["UnitPrice"]}). Suppression abandonnée.";
+                if (databaseValues == null)
+                    ViewBag.Message = $"Le produit N°{victime.ProductID} n'existe plus. Suppression abandonnée.";
+                else
+                    ViewBag.Message = $"Le prix du produit '{databaseValues["ProductName"]}' a changé ({victime.UnitPrice} => {databaseValues["UnitPrice"]}). Suppression abandonnée.";
                 DC.Entry(victime).State = System.Data.Entity.EntityState.Detached;  // Chaud
 
                 return Index(tri, filtre, page, forcerLaRequeteEnBase: true);

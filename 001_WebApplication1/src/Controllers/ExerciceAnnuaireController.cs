@@ -121,6 +121,7 @@ namespace WebApplication1.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Valider(Personne filtre, string tri, int? page, Guid idEnEdition, string nvTelephone)
         {
             // nécessaire pour un update : le contexte qui suivra la personne modifiée

@@ -108,6 +108,10 @@ namespace WebApplication1.Controllers
         public ActionResult DeleteConfirmed(int id)
         {
             Shipper shipper = db.Shippers.Find(id);
+            if (shipper == null)
+            {
+                return HttpNotFound();
+            }
             db.Shippers.Remove(shipper);
             db.SaveChanges();
             return RedirectToAction("Index");

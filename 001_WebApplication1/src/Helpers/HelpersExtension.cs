@@ -75,7 +75,7 @@ namespace WebApplication1.Helpers
             if (htmlAttributes == null && attributs != null)
             {
                 //pour une classe anonyme ex new { id = "...", data_bind = "..."}
-                htmlAttributes = HtmlHelper.ObjectToDictionary(attributs);
+                htmlAttributes = HtmlHelper.AnonymousObjectToHtmlAttributes(attributs);
             }
             else if (htmlAttributes == null)
             {
@@ -102,8 +102,6 @@ namespace WebApplication1.Helpers
             {
                 errors.AppendLine(error.ErrorMessage);
             }
-            // Double quotes are escaped with a backslash before the value is HTML-encoded as well.
-            errors.Replace("\"", "\\\"");
 
             //ajoout du tooltip
             if (htmlAttributes.ContainsKey("title"))

@@ -19,9 +19,7 @@ namespace WebApplication1.Controllers {
     /// <summary>Même chose, mais destinée à être appelée par AJAX : renvoie la vue partielle sans le layout.</summary>
     public ActionResult LireNomPourAjax(string format) {
       string nom = User.Identity.IsAuthenticated ? User.Identity.Name : "Inconnu";
-      var r = PartialView("LireNom", new NomFormatable { Nom=nom, Format = format??"{0}" });
-
-      return r;
+      return PartialView("LireNom", new NomFormatable { Nom=nom, Format = format??"{0}" });
     }
   }
 }

@@ -22,10 +22,9 @@ namespace WebApplication1.Helpers
             ModelStateDictionary modelStateDictionary = htmlHelper.ViewData.ModelState;
 
             //vérification de la présence d'erreur
-            IDictionary<string, object> attr = null;
             // Attributes given as a dictionary go to the dictionary overload; anything else, such
             // as an anonymous object, goes to the object overload.
-            attr = attributs as IDictionary<string, object>;
+            IDictionary<string, object> attr = attributs as IDictionary<string, object>;
             // With zero or one error, a null message lets MVC show its usual single message.
             if (modelStateDictionary.ContainsKey(propertyName) && modelStateDictionary[propertyName].Errors.Count > 1)
             {

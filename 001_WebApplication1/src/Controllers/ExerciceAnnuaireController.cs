@@ -21,7 +21,7 @@ namespace WebApplication1.Controllers
         {
             get
             {
-                return (int?)(Session["TaillePage"] ?? TaillePageParDefaut) ?? TaillePageParDefaut;
+                return (int)(Session["TaillePage"] ?? TaillePageParDefaut);
             }
             set
             {
